@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class StageScript : MonoBehaviour {
+
+	Button	btn;
+	
+	void Awake() {
+	}
+}
