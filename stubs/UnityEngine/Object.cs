@@ -38,7 +38,10 @@ namespace UnityEngine
                     Destroy(child.gameObject);
                 foreach (Component c in go.components)
                     if (c is MonoBehaviour b && b.awoken)
+                    {
                         EngineLoop.Send(b, "OnDestroy");
+                        EngineLoop.awake.Remove(b);
+                    }
                 go.transform.Detach();
                 EngineLoop.roots.Remove(go);
             }
