@@ -116,7 +116,7 @@ public sealed class Player
         }
     }
 
-    public void Frames(int count)
+    void Frames(int count)
     {
         for (int i = 0; i < count; i++)
             EngineLoop.Step(FrameTime);
@@ -212,7 +212,6 @@ public sealed class Player
 
         view.letterCubePrefab = letterCube;
         view.lettersPlace = Node("LettersPlace", viewObject);
-        view.completeWordPlace = view.lettersPlace.transform;
         GameObject circles = Node("CompleteCircles", view.lettersPlace);
         for (int i = 0; i < 9; i++)
             Node("circle", circles, 0, -4.5f).AddComponent<SpriteRenderer>().sprite = Blank("circle");

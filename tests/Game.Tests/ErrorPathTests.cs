@@ -34,9 +34,7 @@ public class ErrorPathTests
         using var game = new Session();
         game.StartLevel(3, openAll: true);
         Assert.True(Chartboost.hasInterstitial(CBLocation.HomeScreen));
-        string shown = game.LoseStar() + game.LoseStar();
-        game.DropToFloor(game.Falling().Find(l => !GameLogic.instance.SampleWord.Contains(l.c)));
-        shown += game.Run("wait 1", "tap Canvas/ErrorWin/redRing", "wait 0.5");
+        string shown = game.LoseStar() + game.LoseStar() + game.LoseStar();
         Assert.Contains("Interstitial shown at Home Screen", shown);
         Assert.False(Chartboost.hasInterstitial(CBLocation.HomeScreen));
         Assert.True(game.Shown("Canvas/ResultWin"));

@@ -104,13 +104,11 @@ sealed class Session : IDisposable
         }
     }
 
-    /// <summary>Drops a letter the word lacks; returns the error window, then taps its ok.</summary>
+    /// <summary>Drops a letter the word lacks and taps the error window's ok; returns the window and what followed.</summary>
     public string LoseStar()
     {
         DropToFloor(Falling().Find(l => !GameLogic.instance.SampleWord.Contains(l.c)));
-        string window = Run("look Canvas/ErrorWin");
-        Run("wait 1", "tap Canvas/ErrorWin/redRing", "wait 0.5");
-        return window;
+        return Run("look Canvas/ErrorWin", "wait 1", "tap Canvas/ErrorWin/redRing", "wait 0.5");
     }
 
     public void Dispose()
