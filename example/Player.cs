@@ -27,12 +27,7 @@ public sealed class Player
     public static void Main(string[] args)
     {
         int? seed = args.Length == 2 && args[0] == "--seed" ? int.Parse(args[1]) : (int?)null;
-        var output = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(output);
         var player = new Player(seed);
-        Console.SetOut(console);
-        Console.Write(output.ToString());
         string line;
         while ((line = Console.ReadLine()) != null)
         {
