@@ -85,6 +85,8 @@ public class CompleteWin : MonoBehaviour {
 		// The next level is requested only after this shrink finishes, and then the popup
 		// deactivates.
 		LeanTween.scale(darcPinkRing.gameObject, new Vector3(0.01f, 0.01f, 0.01f), 0.3f).setEaseInCubic().setOnComplete(()=> {
+			if (!gameObject.activeSelf)
+				return;
 			GameLogic.instance.NextLevel();
 			gameObject.SetActive(false);
 		});
@@ -93,8 +95,9 @@ public class CompleteWin : MonoBehaviour {
 	void	OnMenu() {
 		LeanTween.scale(redRing.gameObject, new Vector3(0.01f, 0.01f, 0.01f), 0.3f).setEaseInCubic();
 		LeanTween.scale(darcRedRing.gameObject, new Vector3(0.01f, 0.01f, 0.01f), 0.3f).setEaseInCubic();
-		LeanTween.scale(darcPinkRing.gameObject, remouteDarcPinkPos, 0.5f).setEaseInCubic().setOnComplete(()=> {
+		LeanTween.move(darcPinkRing.gameObject, remouteDarcPinkPos, 0.5f).setEaseInCubic().setOnComplete(()=> {
 			GameLogic.instance.SelectLevel(GameLogic.instance.curStage);
+			darcPinkRing.transform.position = initialDarcPinkPos;
 			gameObject.SetActive(false);
 		});
 	}

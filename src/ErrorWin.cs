@@ -71,7 +71,9 @@ public class ErrorWin : MonoBehaviour {
 	void	OnGo() {
 		LeanTween.scale(redRing.gameObject, new Vector3(0.01f, 0.01f, 0.01f), 0.3f).setEaseInCubic();
 		LeanTween.scale(darcPinkRing.gameObject, new Vector3(0.01f, 0.01f, 0.01f), 0.3f).setEaseInCubic().setOnComplete(()=> {
-			// on_Go may be null. It runs only after both rings have shrunk.
+			// on_Go may be null. It runs only after both rings have shrunk, and once for a double tap.
+			if (!gameObject.activeSelf)
+				return;
 			if (onGo_ != null)
 				onGo_();
 			Hide();

@@ -344,9 +344,12 @@ public class GameView : MonoBehaviour
 		float height = sampleWordBg.GetComponent<RectTransform> ().rect.height;
 		Vector3 endPos = isShow ? new Vector3(0f, Screen.height, 0f) : new Vector3(0f, Screen.height + height, 0f);
 
-		// The fast path skips the slide and only toggles visibility.
+		// The fast path skips the slide: it puts the panel straight at the slide's end.
 		if(isFast)
+		{
 			sampleWordBg.SetActive (isShow);
+			sampleWordBg.transform.localPosition = endPos;
+		}
 		else
 		{
 			sampleWordBg.SetActive (true);

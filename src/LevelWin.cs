@@ -67,6 +67,9 @@ public class LevelWin : MonoBehaviour {
 	void	OnGo() {
 		LeanTween.scale(redRing.gameObject, new Vector3(0.01f, 0.01f, 0.01f), 0.3f).setEaseInCubic();
 		LeanTween.scale(darcPinkRing.gameObject, new Vector3(0.01f, 0.01f, 0.01f), 0.3f).setEaseInCubic().setOnComplete(()=> {
+			// A second tap's shrink ends after the first has closed the window; it runs nothing.
+			if (!gameObject.activeSelf)
+				return;
 			if (onGo_ != null)
 				onGo_();
 			Hide();

@@ -176,16 +176,15 @@ public class RectFrame : MonoBehaviour
         // The animated case starts from a frame covering the whole screen and shrinks it to the
         // target over 0.8 s.
         pos = new Vector3(Screen.width / 2, Screen.height / 2, 0);
-        width = Screen.width;
-        height = Screen.height;
+        width = Screen.width / cnScale;
+        height = Screen.height / cnScale;
         AlignRects();
 
         LeanTween.value(1f, 0f, 0.8f).setOnUpdate((float val) =>
         {
-            // Here w and h are used without dividing by the scale factor, unlike the non-animated
-            // case, so the two differ unless the scale is 1.
-            width = w + (Screen.width - w) * val;
-            height = h + (Screen.height - h) * val;
+            // Sizes are in canvas units, as in the non-animated case.
+            width = (w + (Screen.width - w) * val) / cnScale;
+            height = (h + (Screen.height - h) * val) / cnScale;
             pos = new Vector3(x + (Screen.width / 2 - x) * val, y + (Screen.height / 2 - y) * val);
 
             AlignRects();

@@ -47,6 +47,8 @@ public class StageCompleteWin : MonoBehaviour {
 	void	OnOk() {
 		LeanTween.scale(redRing.gameObject, new Vector3(0.01f, 0.01f, 0.01f), 0.3f).setEaseInCubic();
 		LeanTween.scale(darcPinkRing.gameObject, new Vector3(0.01f, 0.01f, 0.01f), 0.3f).setEaseInCubic().setOnComplete(()=> {
+			if (!gameObject.activeSelf)
+				return;
 			if (onGo_ != null)
 				onGo_();
 			Hide();

@@ -11,6 +11,7 @@ public class TutorialLogic : MonoBehaviour
     public static TutorialLogic instance;
     private Dictionary<TutorStages, ITutorialStep> steps;
     private ITutorialStep curStep;
+    private bool messageHiding;
     void Awake()
     {
         instance = this;
@@ -103,6 +104,10 @@ public class TutorialLogic : MonoBehaviour
 
     public void OnMessageButton()
     {
+        // A second tap while the message hides would complete the next step too.
+        if (messageHiding)
+            return;
+        messageHiding = true;
         OnStepComplete();
     }
 
@@ -112,6 +117,7 @@ public class TutorialLogic : MonoBehaviour
 
     public void OnMessageHide()
     {
+        messageHiding = false;
         // Fixed order SampleWord, AddLetter, RemoveLetter, Errors, Final; a stage with no case
         // here moves nowhere.
         switch (curStep.Stage)

@@ -96,8 +96,9 @@ public class TutorialView : MonoBehaviour
         moveVec = moveVec_;
         finger.transform.rotation = Quaternion.Euler(new Vector3(0, 0, angle));
 
-        // The finger waits 0.3 s before its first cycle.
-        LeanTween.delayedCall(0.3f, () =>
+        // The finger waits 0.3 s before its first cycle; a loop already running is dropped.
+        LeanTween.cancel(finger.gameObject);
+        LeanTween.delayedCall(finger.gameObject, 0.3f, () =>
         {
             AnimateFinger();
         });
@@ -133,7 +134,8 @@ public class TutorialView : MonoBehaviour
 
     public void HideFinger()
     {
-        // Cancels the finger tweens so their callbacks do not restart the loop after hiding.
+        // Cancels the finger tweens and the delayed start so their callbacks do not restart the
+        // loop after hiding.
         LeanTween.cancel(finger.gameObject);
 
         finger.gameObject.SetActive(false);

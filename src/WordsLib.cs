@@ -24,10 +24,10 @@ public class WordsLib : MonoBehaviour {
 		instance = this;
 
 		for (int i = 0; i < (int) WordArrays.Total; i++) {
-			// Entry i loads "Words - (i+3)" with one word per line, so Letters3 reads "Words - 3".
-			// A missing asset fails here.
+			// Entry i loads "Words - (i+3)" with one word per line, so Letters3 reads "Words - 3";
+			// CR line ends and blank lines are dropped. A missing asset fails here.
 			TextAsset lst = Resources.Load("Words - " + (i + 3)) as TextAsset;
-			words[i].words = lst.text.Split('\n');
+			words[i].words = lst.text.Split(new char[] {'\r', '\n'}, System.StringSplitOptions.RemoveEmptyEntries);
 		}
 	}
 

@@ -229,9 +229,9 @@ public class LeanTween : MonoBehaviour
 		return tween;
 	}
 
-	public static LTDescr delayedCall(float delayTime, Action callback)
+	public static LTDescr delayedCall(GameObject gameObject, float delayTime, Action callback)
 	{
-		return Add(null, delayTime, () => r => { }).setOnComplete(callback);
+		return Add(gameObject, delayTime, () => r => { }).setOnComplete(callback);
 	}
 
 	/// <summary>Drops the object's tweens without completing them.</summary>

@@ -12,7 +12,7 @@ public class ErrorPathTests
         game.Run("wait 0.1");
         Assert.Contains("capt: \"Error\\nRemove Letter\"", game.Run("look Canvas/ErrorWin"));
         Assert.True(GameLogic.instance.isPaused);
-        game.Run("wait 1", "tap Canvas/ErrorWin/redRing", "wait 0.5");
+        game.Run("wait 1", "tap Canvas/ErrorWin/redRing", "tap Canvas/ErrorWin/redRing", "wait 0.5");
         string stars = game.Run("look Canvas/PlayHud/Stars");
         Assert.Contains("star_1", stars);
         Assert.DoesNotContain("star_2", stars);

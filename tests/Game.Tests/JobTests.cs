@@ -112,7 +112,7 @@ public class JobTests
     public void Job06_MeetingTheGoalCompletesTheLevelKeepsItsStarsUnlocksTheNextAndSaves()
     {
         using var game = new Session();
-        game.StartLevel(0);
+        game.StartLevel(0, openAll: true);
         game.PlayLevel();
         int score = GameLogic.instance.Score;
         string window = game.Run("wait 1", "look Canvas/CompleteWin");
@@ -122,7 +122,7 @@ public class JobTests
         Assert.Contains("\"stars\":3", File.ReadAllText(game.SaveFile));
         Assert.Contains("\"maxScore\":" + score, File.ReadAllText(game.SaveFile));
 
-        Assert.Contains("capt: \"LEVEL 2\"", game.Run("tap Canvas/CompleteWin/redRing", "wait 1", "look Canvas/LevelWin"));
+        Assert.Contains("capt: \"LEVEL 2\"", game.Run("tap Canvas/CompleteWin/redRing", "tap Canvas/CompleteWin/redRing", "wait 1", "look Canvas/LevelWin"));
     }
 
     [Fact]
@@ -131,8 +131,13 @@ public class JobTests
         using var game = new Session();
         game.StartLevel(0);
         game.PlayLevel();
-        game.Run("wait 1", "tap Canvas/CompleteWin/darcRed", "wait 1");
+        game.Run("wait 1", "tap Canvas/CompleteWin/darcRed", "wait 0.25");
+        Transform panel = game.Player.Find("Canvas/CompleteWin/darcPinkRing").transform;
+        Assert.True(panel.localScale.x <= 1f && panel.position.x > 360f);
+        game.Run("wait 1");
         Assert.False(game.Shown("Canvas/CompleteWin"));
+        Assert.Equal(360f, panel.position.x);
+        Assert.Equal(640f, panel.position.y);
         Assert.Contains("bg/num: \"2\"", game.Run("look Canvas/LevelsHud/Scroll/Content/1"));
     }
 
@@ -192,10 +197,14 @@ public class JobTests
         game.Run("tap Canvas/MainMenu/Tutorial", "wait 1.5");
         Assert.Contains("Word: \"ARCHITECT\"", game.Run("look Canvas/PlayHud/SampleWordBg"));
         Assert.True(game.Shown("Canvas/TutorialView/RectFrame/cc"));
-        game.Run("tap Canvas/TutorialView/SampleWord/Button", "wait 2");
-        Assert.True(game.Shown("Canvas/TutorialView/AddLetter"));
-        game.DropToFloor(game.Falling().Find(l => l.c == 'A'));
-        game.Run("wait 1.5");
+        game.Run("tap Canvas/TutorialView/SampleWord/Button", "tap Canvas/TutorialView/SampleWord/Button");
+        for (int frame = 0; frame < 200 && !game.Shown("Canvas/TutorialView/AddLetter"); frame++)
+            game.Run("wait 0.0167");
+        var a = game.Falling().Find(l => l.c == 'A');
+        game.Run("press " + a.x + " " + a.y, "wait 1");
+        Assert.False(game.Shown("Canvas/TutorialView/RemoveLetter"));
+        Assert.False(game.Shown("Canvas/TutorialView/finger"));
+        game.Run("move " + a.x + " 100", "release", "wait 1.5");
         Assert.True(GameLogic.instance.Complete[0]);
         Assert.True(game.Shown("Canvas/TutorialView/RemoveLetter"));
         game.Fling(game.Falling().Find(l => l.c == 'Z'));
@@ -207,6 +216,17 @@ public class JobTests
         game.Run("tap Canvas/TutorialView/Final/Button", "wait 1");
         Assert.True(game.Shown("Canvas/MainMenu"));
         Assert.False(game.Shown("Canvas/TutorialView"));
+    }
+
+    [Fact]
+    public void Job10_OnAScaledCanvasTheTutorialFrameShrinksOntoTheSampleWord()
+    {
+        using var game = new Session();
+        TutorialView.instance.canvas.scaleFactor = 2;
+        game.Run("tap Canvas/MainMenu/Tutorial", "wait 1.5");
+        Vector2 size = game.Player.Find("Canvas/TutorialView/RectFrame/cc").GetComponent<RectTransform>().sizeDelta;
+        Assert.Equal((GameView.instance.txtSampleWord.preferredWidth + 50) / 2, size.x, 2);
+        Assert.Equal((GameView.instance.txtSampleWord.preferredHeight + 50) / 2, size.y, 2);
     }
 
     [Fact]

@@ -47,6 +47,20 @@ public class RulesTests
             Assert.Contains(word, shipped);
             Assert.Matches("^[a-z]+$", word);
         }
+
+        string list = Path.Combine(AppContext.BaseDirectory, "Resources", "Words - 3.txt");
+        string three = File.ReadAllText(list);
+        try
+        {
+            File.WriteAllText(list, "cat\r\ndog\r\n");
+            levels = Levels();
+            for (int i = 0; i < 20; i++)
+                Assert.Contains(levels.GetWord(0, 0), new[] { "cat", "dog" });
+        }
+        finally
+        {
+            File.WriteAllText(list, three);
+        }
     }
 
     [Fact]
