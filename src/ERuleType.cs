@@ -1,0 +1,7 @@
+/// <summary>
+/// Level goal kinds: reaching a score or collecting words.
+/// </summary>
+public enum ERuleType {
+	CollectScore,
+	CollectWords
+}
