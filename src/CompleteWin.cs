@@ -59,13 +59,12 @@ public class CompleteWin : MonoBehaviour {
 	public void	Show(int level, int scores, int bestScore, int stars) {
 		gameObject.SetActive(true);
 		
-		Vector3 targetScale = new Vector3(1, 1, 1);
 		// The rings pop in one after another, and particles spawn once the main panel reaches full
 		// size.
-		LeanTween.scale(darcPinkRing.gameObject, targetScale, 0.4f).setEaseOutCubic().setOnComplete(()=> {
+		LeanTween.scale(darcPinkRing.gameObject, Vector3.one, 0.4f).setEaseOutCubic().setOnComplete(()=> {
 			GameView.instance.SpawnParticles();
-			LeanTween.scale(redRing.gameObject, targetScale, 0.3f).setEaseOutElastic().setOnComplete(()=> {
-				LeanTween.scale(darcRedRing.gameObject, targetScale, 0.3f).setEaseOutElastic().setOnComplete(()=> {
+			LeanTween.scale(redRing.gameObject, Vector3.one, 0.3f).setEaseOutElastic().setOnComplete(()=> {
+				LeanTween.scale(darcRedRing.gameObject, Vector3.one, 0.3f).setEaseOutElastic().setOnComplete(()=> {
 				});
 			});
 		});

@@ -22,7 +22,7 @@ public class LettersManager : MonoBehaviour
     /// One slot per capital letter 'A'..'Z' (26); indexed by GetLetterIndex, so any other character
     /// would fall outside the array.
     /// </summary>
-    private int[] lettersCount = new int[(char)'Z' - (char)'A' + 1];
+    private int[] lettersCount = new int['Z' - 'A' + 1];
 
     void Start()
     {
@@ -50,7 +50,7 @@ public class LettersManager : MonoBehaviour
     {
         int wComplete = GameLogic.instance.wordsComplete;
         // Progress is capped at 100 completed words: 50 words gives 0.5, and 100 or more gives 1.
-        float Offset = wComplete < 100 ? ((float)wComplete / (float)100) : 1;
+        float Offset = wComplete < 100 ? (float)wComplete / 100 : 1;
 
         // Speed runs from 0.25 at zero words to 1.8 at 100 or more; at 50 words it is 0.25 + 1.55
         // * 0.5 = 1.025.
@@ -160,7 +160,7 @@ public class LettersManager : MonoBehaviour
         }
 
         // The upper bound is exclusive for ints, so the + 1 makes 'Z' possible.
-        return (char)Random.Range((char)'A', (char)'Z' + 1);
+        return (char)Random.Range('A', 'Z' + 1);
     }
 
     public void OnNextWord()

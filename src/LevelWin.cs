@@ -55,9 +55,8 @@ public class LevelWin : MonoBehaviour {
 	void	CommonOpening() {
 		gameObject.SetActive(true);
 		
-		Vector3 targetScale = new Vector3(1, 1, 1);
-		LeanTween.scale(darcPinkRing.gameObject, targetScale, 0.3f).setEaseOutElastic().setOnComplete(()=> {
-			LeanTween.scale(redRing.gameObject, targetScale, 0.3f).setEaseOutElastic().setOnComplete(()=> {
+		LeanTween.scale(darcPinkRing.gameObject, Vector3.one, 0.3f).setEaseOutElastic().setOnComplete(()=> {
+			LeanTween.scale(redRing.gameObject, Vector3.one, 0.3f).setEaseOutElastic().setOnComplete(()=> {
 			});
 		});
 		

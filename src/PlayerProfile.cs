@@ -66,7 +66,7 @@ public class PlayerProfile
         
 		// This replaces the whole object. AfterLoad then fills null stages and pads short level
 		// arrays.
-		persistentData_ = (JsonUtility.FromJson<PersistentData>(jsonString) as PersistentData);
+		persistentData_ = JsonUtility.FromJson<PersistentData>(jsonString);
 
         AfterLoad();
 	}

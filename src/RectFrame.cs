@@ -49,9 +49,7 @@ public class RectFrame : MonoBehaviour
     /// </summary>
     void AlignRects()
     {
-        Canvas canva = TutorialView.instance.canvas;
-
-        float cnScale = canva.scaleFactor;
+        float cnScale = TutorialView.instance.canvas.scaleFactor;
 
         float maxX = Screen.width / cnScale;
         float maxY = Screen.height / cnScale;
@@ -161,8 +159,7 @@ public class RectFrame : MonoBehaviour
     /// </summary>
     public void Show(float x, float y, float w, float h, bool animate = true)
     {
-        Canvas canva = TutorialView.instance.canvas;
-        float cnScale = canva.scaleFactor;
+        float cnScale = TutorialView.instance.canvas.scaleFactor;
 
         if (!animate)
         {

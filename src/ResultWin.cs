@@ -52,10 +52,9 @@ public class ResultWin : MonoBehaviour {
 	public void	Show(int scores) {
 		gameObject.SetActive(true);
 		
-		Vector3 targetScale = new Vector3(1, 1, 1);
 		LeanTween.move(darcPinkRing.gameObject, initialDarcPinkPos, 0.5f).setEaseOutCubic();
 		LeanTween.move(pinkRing.gameObject, initialPinkPos, 0.5f).setEaseOutCubic().setOnComplete(()=> {
-			LeanTween.scale(redRing.gameObject, targetScale, 0.3f).setEaseOutElastic();
+			LeanTween.scale(redRing.gameObject, Vector3.one, 0.3f).setEaseOutElastic();
 		});
 		
 		score.text 		= "SCORE\n" + scores;
