@@ -158,15 +158,13 @@ public class GameView : MonoBehaviour
 		// Shifts from a left-edge offset to world x and centres the cube in its row: row 0 with
 		// worldSize.x 5 and rowWidth 2.5 gives -3.75.
 		float startXPos = rowsCoords [rowIndex] - Constants.worldSize.x + rowWidth / 2f;
-		Vector2 tmp = new Vector2 (startXPos, 3.5f);
-
 		// Takes the first free cube in the pool; returns null when all 32 are in use, so callers
 		// must handle a missing cube.
 		for (int i = 0; i < letters.Length; i++)
 		{
 			if (letters [i].isFree)
 			{
-				letters [i].Setup (letter, tmp.x, tmp.y, 1.2f, speed, OnCollide, onBecomeInactive, line, lines);
+				letters [i].Setup (letter, startXPos, Constants.DefaultSpawnY, Constants.cCubeSize, speed, OnCollide, onBecomeInactive, line, lines);
 				return letters [i];
 			}
 		}
@@ -180,9 +178,9 @@ public class GameView : MonoBehaviour
 	/// </summary>
 	private void CreateLetters()
 	{
-		letters_ = new LetterView[32];
+		letters_ = new LetterView[Constants.cMaxCubes];
 
-		for(int i = 0; i < 32; i++)
+		for(int i = 0; i < Constants.cMaxCubes; i++)
 		{
 			GameObject go = Instantiate(letterCubePrefab, Vector3.zero, Quaternion.identity);
 			go.transform.SetParent (lettersPlace.transform, false);
@@ -236,7 +234,7 @@ public class GameView : MonoBehaviour
 	{
 		// The cube's 1.2 scale is matched to a full 0.4 circle; a circle at 0.2 gives a cube scale
 		// of 0.6.
-		letter.Complete (circles.GetChild (index).position, 1.2f * ((circles.GetChild (index).localScale.x) / 0.4f));
+		letter.Complete (circles.GetChild (index).position, Constants.cCubeSize * ((circles.GetChild (index).localScale.x) / 0.4f));
 	}
 
 	/// <summary>

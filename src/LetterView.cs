@@ -123,7 +123,7 @@ public class LetterView : MonoBehaviour
 		character = c;
 		// Starts above its final place by 2 plus one cube height per line, then eases down into
 		// its stack slot.
-		transform.position = new Vector3 (x, y + 2f + 1.2f * line, -3f);
+		transform.position = new Vector3 (x, y + 2f + Constants.cCubeSize * line, -3f);
 		transform.localScale = new Vector3(scale, scale, scale);
 		speed = -speed_;
         // Sprites are indexed from 'A'; a character outside the sprite table throws here.
@@ -137,7 +137,7 @@ public class LetterView : MonoBehaviour
 
         wasMove = false;
 
-		LeanTween.moveY (gameObject, y - (lines  - line - 1) * 1.2f, 0.6f
+		LeanTween.moveY (gameObject, y - (lines  - line - 1) * Constants.cCubeSize, 0.6f
 			).setEaseInBack().setOnComplete (() =>
 		{
 			SetState (LetterStates.Active);

@@ -38,9 +38,9 @@ public class LettersManager : MonoBehaviour
 
         letterSpawnDelay += Time.deltaTime;
 
-        // A new batch comes once delay times speed reaches 1.2, or at once when no letter is
-        // active, so the field never stays empty.
-        if (letterSpawnDelay * GetLetterSpeed() >= 1.2f || activeLettersCount <= 0)
+        // A new batch comes once delay times speed, the distance fallen, reaches one cube size
+        // (1.2), or at once when no letter is active, so the field never stays empty.
+        if (letterSpawnDelay * GetLetterSpeed() >= Constants.cCubeSize || activeLettersCount <= 0)
         {
             SpawnLetters();
         }
@@ -54,7 +54,7 @@ public class LettersManager : MonoBehaviour
 
         // Speed runs from 0.25 at zero words to 1.8 at 100 or more; at 50 words it is 0.25 + 1.55
         // * 0.5 = 1.025.
-        return 0.25f + (1.7f - 0.15f) * Offset;
+        return Constants.SpeedA + (1.7f - 0.15f) * Offset;
     }
 
     public void SpawnLetters()

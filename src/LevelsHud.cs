@@ -27,10 +27,9 @@ public class LevelsHud : MonoBehaviour
     {
         gameObject.SetActive(true);
 
-        var levelsCount = 100;
+        var levelsCount = PlayerProfile.maxLevelsInStage;
         // 100 / 4 * 90 = 2250: one 90-wide column per four levels.
-        var W = levelsCount / 4 * 90;
-        content.sizeDelta = new Vector2(W, content.rect.height);        
+        content.sizeDelta = new Vector2(levelsCount / rowCount * dX, content.rect.height);        
         for(var i=0; i<levelsCount; ++i)
         {
             LevelView view = null;
@@ -41,9 +40,9 @@ public class LevelsHud : MonoBehaviour
                 obj.transform.SetParent(content.transform, false);                
 
                 view = obj.GetComponent<LevelView>();
-                var x = (i / 4) * dX + 0.5f * dX;
+                var x = (i / rowCount) * dX + 0.5f * dX;
                 // Centres the four rows on zero: y = 135, 45, -45, -135.
-                var y = -(i % 4) * dY + ( (rowCount - 1) * dY ) / 2;
+                var y = -(i % rowCount) * dY + ( (rowCount - 1) * dY ) / 2;
                 view.SetPosition(new Vector3(x, y, 0)); 
                 levelsView.Add(view);
             }
@@ -61,7 +60,7 @@ public class LevelsHud : MonoBehaviour
     {
         var scale = TutorialView.instance.canvas.scaleFactor;        
         // The first two columns need no scroll; index 12 gives page 1, x = -90.
-        var page = index < 8 ? 0 : (index - 8) / 4;
+        var page = index < 8 ? 0 : (index - 8) / rowCount;
         var x = -page * dX;
         // This sets world position, so the offset is scaled by the canvas factor.
         content.transform.position = new Vector3(x * scale, content.transform.position.y, 0);

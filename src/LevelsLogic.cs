@@ -18,7 +18,7 @@ public class LevelsLogic : MonoBehaviour
     /// Init fills one list per slot; every AddRule call in Init targets stage 0, and GetRule reads
     /// list 0.
     /// </summary>
-    private List<StageRule>[] stageRules = new List<StageRule>[3];
+    private List<StageRule>[] stageRules = new List<StageRule>[PlayerProfile.maxStages];
 
     /// <summary>
     /// Rules are appended, so a level's number is its position in the list, fixed by call order.
