@@ -50,11 +50,11 @@ public class LettersManager : MonoBehaviour
     {
         int wComplete = GameLogic.instance.wordsComplete;
         // Progress is capped at 100 completed words: 50 words gives 0.5, and 100 or more gives 1.
-        float Offset = wComplete < 100 ? (float)wComplete / 100 : 1;
+        float progress = wComplete < 100 ? (float)wComplete / 100 : 1;
 
         // Speed runs from 0.25 at zero words to 1.8 at 100 or more; at 50 words it is 0.25 + 1.55
         // * 0.5 = 1.025.
-        return Constants.SpeedA + (1.7f - 0.15f) * Offset;
+        return Constants.SpeedA + (1.7f - 0.15f) * progress;
     }
 
     public void SpawnLetters()
@@ -136,7 +136,7 @@ public class LettersManager : MonoBehaviour
 
     private char GetLetter()
     {
-        bool[] isLetterComlvetedInWord = GameLogic.instance.Complete;
+        bool[] isLetterCompletedInWord = GameLogic.instance.Complete;
 
         //Каждую вторую букву пытаемся спавнить из текущего слова
         int r = Random.Range(0, 2);
@@ -145,9 +145,9 @@ public class LettersManager : MonoBehaviour
         if (r == 0)
         {
             List<char> chars = new List<char>();
-            for (int i = 0; i < isLetterComlvetedInWord.Length; i++)
+            for (int i = 0; i < isLetterCompletedInWord.Length; i++)
             {
-                if (!isLetterComlvetedInWord[i] && lettersCount[GetLetterIndex(GameLogic.instance.SampleWord[i])] <= 0)
+                if (!isLetterCompletedInWord[i] && lettersCount[GetLetterIndex(GameLogic.instance.SampleWord[i])] <= 0)
                 {
                     chars.Add(GameLogic.instance.SampleWord[i]);
                 }

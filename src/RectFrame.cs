@@ -56,22 +56,22 @@ public class RectFrame : MonoBehaviour
 
         // Left, right, bottom and top edges of the frame in canvas units; width and height are
         // already in canvas units.
-        float h_x = pos.x / cnScale - width / 2;
-        float h_X = pos.x / cnScale + width / 2;
+        float left = pos.x / cnScale - width / 2;
+        float right = pos.x / cnScale + width / 2;
 
-        float h_y = pos.y / cnScale - height / 2;
-        float h_Y = pos.y / cnScale + height / 2;
+        float bottom = pos.y / cnScale - height / 2;
+        float top = pos.y / cnScale + height / 2;
 
-        v_lu = (h_x > 0 && h_Y < maxY);
-        v_cu = (h_Y < maxY);
-        v_ru = (h_X < maxX && h_Y < maxY);
+        v_lu = (left > 0 && top < maxY);
+        v_cu = (top < maxY);
+        v_ru = (right < maxX && top < maxY);
 
-        v_lc = (h_x > 0);
-        v_rc = (h_X < maxX);
+        v_lc = (left > 0);
+        v_rc = (right < maxX);
 
-        v_ld = (h_x > 0 && h_y > 0);
-        v_cd = (h_y > 0);
-        v_rd = (h_X < maxX && h_y > 0);
+        v_ld = (left > 0 && bottom > 0);
+        v_cd = (bottom > 0);
+        v_rd = (right < maxX && bottom > 0);
 
         Hide();
 
@@ -85,7 +85,7 @@ public class RectFrame : MonoBehaviour
         if (v_lu)
         {
             lu.gameObject.SetActive(true);
-            lu.rectTransform.sizeDelta = new Vector2(h_x, maxY - h_Y);
+            lu.rectTransform.sizeDelta = new Vector2(left, maxY - top);
         }
 
         if (v_cu)
@@ -93,46 +93,46 @@ public class RectFrame : MonoBehaviour
             cu.gameObject.SetActive(true);
             // Edge pieces are placed in screen pixels at the screen border.
             cu.rectTransform.position = new Vector3(pos.x, Screen.height);
-            cu.rectTransform.sizeDelta = new Vector2(width, maxY - h_Y);
+            cu.rectTransform.sizeDelta = new Vector2(width, maxY - top);
         }
 
         if (v_ru)
         {
             ru.gameObject.SetActive(true);
-            ru.rectTransform.sizeDelta = new Vector2(maxX - h_X, maxY - h_Y);
+            ru.rectTransform.sizeDelta = new Vector2(maxX - right, maxY - top);
         }
 
         if (v_lc)
         {
             lc.gameObject.SetActive(true);
             lc.rectTransform.position = new Vector3(0, pos.y);
-            lc.rectTransform.sizeDelta = new Vector2(h_x, height);
+            lc.rectTransform.sizeDelta = new Vector2(left, height);
         }
 
         if (v_rc)
         {
             rc.gameObject.SetActive(true);
             rc.rectTransform.position = new Vector3(Screen.width, pos.y);
-            rc.rectTransform.sizeDelta = new Vector2(maxX - h_X, height);
+            rc.rectTransform.sizeDelta = new Vector2(maxX - right, height);
         }
 
         if (v_ld)
         {
             ld.gameObject.SetActive(true);
-            ld.rectTransform.sizeDelta = new Vector2(h_x, h_y);
+            ld.rectTransform.sizeDelta = new Vector2(left, bottom);
         }
 
         if (v_cd)
         {
             cd.gameObject.SetActive(true);
             cd.rectTransform.position = new Vector3(pos.x, 0);
-            cd.rectTransform.sizeDelta = new Vector2(width, h_y);
+            cd.rectTransform.sizeDelta = new Vector2(width, bottom);
         }
 
         if (v_rd)
         {
             rd.gameObject.SetActive(true);
-            rd.rectTransform.sizeDelta = new Vector2(maxX - h_X, h_y);
+            rd.rectTransform.sizeDelta = new Vector2(maxX - right, bottom);
         }
 
     }
