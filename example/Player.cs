@@ -1,4 +1,4 @@
-// The start: a console player that does the engine's part. It builds the objects the scripts look
+// A console player that does the engine's part. It builds the objects the scripts look
 // up, runs the frame loop at 60 frames a second of game time, and takes typed commands.
 using System;
 using System.Collections.Generic;

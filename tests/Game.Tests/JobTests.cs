@@ -2,11 +2,11 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of shared/JOBS.md, played from the player's own scene.</summary>
+/// <summary>The game's jobs, each played from the player's own scene.</summary>
 public class JobTests
 {
     [Fact]
-    public void Job01_StartShowsTheMainMenuWithHighScoreLettersFlyingHomeAndMenuMusic()
+    public void StartShowsTheMainMenuWithHighScoreLettersFlyingHomeAndMenuMusic()
     {
         using var game = new Session();
         Assert.Contains("Canvas/MainMenu/HighScore: \"High Score: \\n0\"", game.Run("look Canvas/MainMenu"));
@@ -19,7 +19,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_StageSelectShowsStageOneOpenAndLocksTheOthers_AndALockedStageIgnoresItsTap()
+    public void StageSelectShowsStageOneOpenAndLocksTheOthers_AndALockedStageIgnoresItsTap()
     {
         using var game = new Session();
         string stages = game.Run("tap Canvas/MainMenu/Play", "look Canvas/StageHud");
@@ -33,7 +33,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_LevelSelectShowsAHundredLevels_AndALockedLevelIgnoresItsTap()
+    public void LevelSelectShowsAHundredLevels_AndALockedLevelIgnoresItsTap()
     {
         using var game = new Session();
         game.Run("tap Canvas/MainMenu/Play", "tap Canvas/StageHud/Stage1");
@@ -51,7 +51,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_StartingALevelShowsItsTaskThenItsWordThenLettersFall()
+    public void StartingALevelShowsItsTaskThenItsWordThenLettersFall()
     {
         using var game = new Session();
         string level = game.Run("tap Canvas/MainMenu/Play", "tap Canvas/StageHud/Stage1", "tap Canvas/LevelsHud/Scroll/Content/0/bg", "look Canvas/LevelWin");
@@ -71,7 +71,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_ALetterOfTheWordAtTheFloorScores_AndThreeQuickFlingsMakeACombo()
+    public void ALetterOfTheWordAtTheFloorScores_AndThreeQuickFlingsMakeACombo()
     {
         using var game = new Session();
         game.StartLevel(0);
@@ -95,7 +95,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_AWordShortOfTheGoalOffersTheNextWordWithTheScoreSlider()
+    public void AWordShortOfTheGoalOffersTheNextWordWithTheScoreSlider()
     {
         using var game = new Session();
         game.StartLevel(1, openAll: true);
@@ -109,7 +109,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_MeetingTheGoalCompletesTheLevelKeepsItsStarsUnlocksTheNextAndSaves()
+    public void MeetingTheGoalCompletesTheLevelKeepsItsStarsUnlocksTheNextAndSaves()
     {
         using var game = new Session();
         game.StartLevel(0, openAll: true);
@@ -126,7 +126,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_TheCompleteWindowsMenuRingReturnsToLevelSelectWithTheNextLevelOpen()
+    public void TheCompleteWindowsMenuRingReturnsToLevelSelectWithTheNextLevelOpen()
     {
         using var game = new Session();
         game.StartLevel(0);
@@ -142,7 +142,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_TheThirdLostStarEndsTheGameSavesABeatenHighScoreAndReturnsToLevelSelect()
+    public void TheThirdLostStarEndsTheGameSavesABeatenHighScoreAndReturnsToLevelSelect()
     {
         using var game = new Session();
         game.StartLevel(0);
@@ -157,7 +157,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_PauseDarkensAndStopsTheLetters_AndThePinkRingResumes()
+    public void PauseDarkensAndStopsTheLetters_AndThePinkRingResumes()
     {
         using var game = new Session();
         game.StartLevel(0);
@@ -176,7 +176,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_CompletingLevelHundredCompletesTheStageAndOpensStageTwo()
+    public void CompletingLevelHundredCompletesTheStageAndOpensStageTwo()
     {
         using var game = new Session();
         game.StartLevel(99, openAll: true);
@@ -191,7 +191,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_TheTutorialWalksThroughItsStepsBackToTheMainMenu()
+    public void TheTutorialWalksThroughItsStepsBackToTheMainMenu()
     {
         using var game = new Session();
         game.Run("tap Canvas/MainMenu/Tutorial", "wait 1.5");
@@ -219,7 +219,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_OnAScaledCanvasTheTutorialFrameShrinksOntoTheSampleWord()
+    public void OnAScaledCanvasTheTutorialFrameShrinksOntoTheSampleWord()
     {
         using var game = new Session();
         TutorialView.instance.canvas.scaleFactor = 2;
@@ -230,7 +230,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_AboutOpensItsWindowAndItsCloseReturnsToTheMainMenu()
+    public void AboutOpensItsWindowAndItsCloseReturnsToTheMainMenu()
     {
         using var game = new Session();
         game.Run("tap Canvas/MainMenu/About", "wait 1");
@@ -242,7 +242,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_TheSavedProfileLoadsAtStart_ResetClearsIt_AndOpenAllIsNotSaved()
+    public void TheSavedProfileLoadsAtStart_ResetClearsIt_AndOpenAllIsNotSaved()
     {
         using var first = new Session();
         first.StartLevel(0);
