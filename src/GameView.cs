@@ -158,6 +158,7 @@ public class GameView : MonoBehaviour
 		// Shifts from a left-edge offset to world x and centres the cube in its row: row 0 with
 		// worldSize.x 5 and rowWidth 2.5 gives -3.75.
 		float startXPos = rowsCoords [rowIndex] - Constants.worldSize.x + rowWidth / 2f;
+
 		// Takes the first free cube in the pool; returns null when all 32 are in use, so callers
 		// must handle a missing cube.
 		for (int i = 0; i < letters.Length; i++)
